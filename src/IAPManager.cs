@@ -211,7 +211,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
                 CloudSave.SetShip(s, true);
                 CloudSave.SetPremium(41253);
                 PlayerPrefs.SetInt("SecondaryShip", 1);
-                PlayerPrefs.SetInt("ThirsdShip", 2);
+                PlayerPrefs.SetInt("ThirdShip", 2);
                 shop.shopCards[1].SetEquip();
                 Social.ReportProgress("ACHIEVEMENT_BEGINNER_ID", 100.0f, (bool success) => { });
             }
@@ -315,7 +315,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
                 CloudSave.SetShip(s, true);
                 CloudSave.SetPremium(41253);
                 PlayerPrefs.SetInt("SecondaryShip", 1);
-                PlayerPrefs.SetInt("ThirsdShip", 2);
+                PlayerPrefs.SetInt("ThirdShip", 2);
                 Social.ReportProgress("ACHIEVEMENT_BEGINNER_ID", 100.0f, (bool success) => { });
 
                 CloudSave.AddCoinMultiplier(1f);
@@ -354,7 +354,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
                 CloudSave.SetShip(s, true);
                 CloudSave.SetPremium(41253);
                 PlayerPrefs.SetInt("SecondaryShip", 1);
-                PlayerPrefs.SetInt("ThirsdShip", 2);
+                PlayerPrefs.SetInt("ThirdShip", 2);
                 Social.ReportProgress("ACHIEVEMENT_BEGINNER_ID", 100.0f, (bool success) => { });
                 CloudSave.AddCoins(5000);
                 PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + 5000);
@@ -390,7 +390,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
                 CloudSave.SetShip(s, true);
                 CloudSave.SetPremium(41253);
                 PlayerPrefs.SetInt("SecondaryShip", 1);
-                PlayerPrefs.SetInt("ThirsdShip", 2);
+                PlayerPrefs.SetInt("ThirdShip", 2);
                 Social.ReportProgress("ACHIEVEMENT_BEGINNER_ID", 100.0f, (bool success) => { });
 
                 shop.shopCards[1].SetEquip();
@@ -427,7 +427,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
                 CloudSave.SetShip(s, true);
                 CloudSave.SetPremium(41253);
                 PlayerPrefs.SetInt("SecondaryShip", 1);
-                PlayerPrefs.SetInt("ThirsdShip", 2);
+                PlayerPrefs.SetInt("ThirdShip", 2);
                 Social.ReportProgress("ACHIEVEMENT_BEGINNER_ID", 100.0f, (bool success) => { });
 
                 shop.shopCards[1].SetEquip();
@@ -465,7 +465,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
                 CloudSave.SetShip(s, true);
                 CloudSave.SetPremium(41253);
                 PlayerPrefs.SetInt("SecondaryShip", 1);
-                PlayerPrefs.SetInt("ThirsdShip", 2);
+                PlayerPrefs.SetInt("ThirdShip", 2);
                 Social.ReportProgress("ACHIEVEMENT_BEGINNER_ID", 100.0f, (bool success) => { });
 
                 shop.shopCards[1].SetEquip();

@@ -29,7 +29,7 @@ public class DemoLevel : MonoBehaviour
 
     void CheckIfSwitched()                                                                                  //Checks for player switch.
     {
-        if (player.mode != PlayerController.Mode.Off)
+        if (player.mode != (int)PlayerController.Mode.base_mode)
         {
             phase++;
             scoreHolder.spawnCounter = scoreHolder.spawnCounter + 3;

@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using UnityEngine.SocialPlatforms;
-using UnityEngine.Networking;
-using UnityEngine.SocialPlatforms.GameCenter;
 
 public class MegaBoss3 : MonoBehaviour
 {

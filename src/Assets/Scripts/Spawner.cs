@@ -33,7 +33,7 @@ public class Spawner : MonoBehaviour {
             stars.Pause();
     }
 
-    public void Spawn(GameObject obj, float x, float y, float amplitude, float w, float speed, bool fire, float phase)
+    public void Spawn(GameObject obj, float x, float y, float amplitude, float w, float speed, bool fire, float phase = 0f)
     {
         spawnPoint = new Vector3(Screen.width * x, Screen.height / y, 0);
         spawnedObject = Instantiate(obj, spawnPoint, obj.transform.rotation);

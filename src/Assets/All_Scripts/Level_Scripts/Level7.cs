@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GoogleMobileAds.Api;
 public class Level7 : MonoBehaviour{
 	ScoreHolder scoreHolder;
 	Spawner spawner;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GoogleMobileAds.Api;
 
 public class Level8 : MonoBehaviour{
 	public ScoreHolder scoreHolder;

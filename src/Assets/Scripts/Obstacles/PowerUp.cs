@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.SocialPlatforms.GameCenter;
 using GooglePlayGames;
 
 public class PowerUp : MonoBehaviour

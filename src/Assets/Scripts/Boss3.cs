@@ -1,0 +1,1 @@
+public class Boss3 : Boss1 { }

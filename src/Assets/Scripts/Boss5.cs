@@ -1,0 +1,1 @@
+public class Boss5 : Boss1 { }
