@@ -13,7 +13,7 @@ public class Boss1 : MonoBehaviour
     private float baseY;
     private bool stopped;
 
-    protected void Start()
+    void Start()
     {
         rb = GetComponent<Rigidbody2D>();
         turrets = GetComponentsInChildren<Turret>();
@@ -21,7 +21,7 @@ public class Boss1 : MonoBehaviour
         rb.velocity = new Vector2(-speed, 0);
     }
 
-    protected void FixedUpdate()
+    void FixedUpdate()
     {
         if (!stopped)
         {
@@ -40,7 +40,7 @@ public class Boss1 : MonoBehaviour
         transform.position = new Vector2(transform.position.x, baseY + amplitude * sin * .5f);
     }
 
-    protected void Fire()
+    void Fire()
     {
         foreach (Turret turret in turrets)
             turret.Fire();
