@@ -54,6 +54,7 @@ public class ShareGame : MonoBehaviour
 				AndroidJavaObject intentChooser = intentClass.CallStatic<AndroidJavaObject> ("createChooser", intentObject, "Share Via");
 				currentActivity.Call ("startActivity", intentChooser);
 			} else {
+				intentObject.Call<AndroidJavaObject> ("setAction", intentClass.GetStatic<string> ("ACTION_SEND"));
 				intentObject.Call<AndroidJavaObject> ("setType", "text/plain");
 				intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_SUBJECT"), subject);
 				intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_TITLE"), ShareMessage);

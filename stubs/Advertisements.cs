@@ -1,0 +1,43 @@
+// Stands in for Unity Ads (UnityEngine.Advertisements). Ads are ready once Initialize is called;
+// Show reports showResult (Finished unless a test sets Skipped or Failed) at once.
+using System;
+
+namespace UnityEngine.Advertisements
+{
+    public enum ShowResult
+    {
+        Failed,
+        Skipped,
+        Finished
+    }
+
+    public class ShowOptions
+    {
+        public Action<ShowResult> resultCallback { get; set; }
+    }
+
+    public static class Advertisement
+    {
+        static bool initialized;
+
+        // Test-only: what the viewer does with the next ads.
+        public static ShowResult showResult = ShowResult.Finished;
+
+        public static void Initialize(string gameId)
+        {
+            initialized = true;
+            Debug.Log("Unity Ads: initialized " + gameId);
+        }
+
+        public static bool IsReady()
+        {
+            return initialized;
+        }
+
+        public static void Show(string placementId, ShowOptions showOptions)
+        {
+            Debug.Log("Unity Ads: " + placementId + " shown, " + showResult);
+            showOptions.resultCallback(showResult);
+        }
+    }
+}
