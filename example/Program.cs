@@ -27,6 +27,7 @@ public static class Host
         SceneManager.LoadScene("MainMenu");
         Engine.Frame(); // builds the menu at its end
         Engine.Frame(); // its scripts start
+        Engine.Frame(); // and the shop cards they made
     }
 
     public static void Command(string line)
@@ -34,7 +35,13 @@ public static class Host
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0)
             return;
-        string name = words.Length > 1 ? words[1] : "";
+        try { Run(words, words.Length > 1 ? words[1] : ""); }
+        catch (Exception e) { Console.WriteLine("Error: " + e.GetType().Name + ": " + e.Message); } // logged, as the event system does
+        Engine.Frame();
+    }
+
+    static void Run(string[] words, string name)
+    {
         float number;
         switch (words[0])
         {
@@ -46,11 +53,11 @@ public static class Host
                 break;
             case "down":
                 var down = Find<EventTrigger>(name);
-                if (down != null) down.OnPointerDown(null);
+                if (down != null && down.enabled) down.OnPointerDown(null);
                 break;
             case "up":
                 var up = Find<EventTrigger>(name);
-                if (up != null) up.OnPointerUp(null);
+                if (up != null && up.enabled) up.OnPointerUp(null);
                 break;
             case "slide":
                 var slider = Find<Slider>(name);
@@ -70,7 +77,6 @@ public static class Host
                 Console.WriteLine("unknown command: " + words[0] + " (click NAME, down NAME, up NAME, slide NAME VALUE, wait SECONDS, show)");
                 break;
         }
-        Engine.Frame();
     }
 
     static T Find<T>(string name) where T : Component

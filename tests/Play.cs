@@ -13,14 +13,25 @@ static class Play
 {
     public static string Start(params string[] prefs)
     {
+        return Open(Path.Combine(Path.GetTempPath(), "cosmic-strike-" + Guid.NewGuid().ToString("N")), prefs);
+    }
+
+    // the app opened again on the same phone: what the last run saved (PlayerPrefs, saved games) is read back
+    public static string Reopen()
+    {
+        PlayerPrefs.Save();
+        return Open(Application.persistentDataPath);
+    }
+
+    static string Open(string folder, params string[] prefs)
+    {
+        Application.persistentDataPath = folder;
         Engine.Reset();
         foreach (var type in typeof(CloudSave).Assembly.GetTypes().Concat(typeof(Social).Assembly.GetTypes().Where(Service)))
             ResetStatics(type);
         Social.Active = new UnityEngine.SocialPlatforms.Local();
         UnityEngine.Advertisements.Advertisement.showResult = UnityEngine.Advertisements.ShowResult.Finished;
         UnityEngine.Random.InitState(7);
-        var folder = Path.Combine(Path.GetTempPath(), "cosmic-strike-" + Guid.NewGuid().ToString("N"));
-        Application.persistentDataPath = folder;
         for (int i = 0; i + 1 < prefs.Length; i += 2) PlayerPrefs.SetInt(prefs[i], int.Parse(prefs[i + 1]));
         return Output(() => Host.Start(folder));
     }
