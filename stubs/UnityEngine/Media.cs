@@ -19,17 +19,15 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool loop;
         bool playing, paused;
         float startedAt;
 
         public bool isPlaying
         {
-            get { return playing && !paused && (loop || clip == null || Time.realtimeSinceStartup - startedAt < clip.length); }
+            get { return playing && !paused && (clip == null || Time.realtimeSinceStartup - startedAt < clip.length); }
         }
 
         public void Play() { playing = true; paused = false; startedAt = Time.realtimeSinceStartup; }
-        public void Stop() { playing = false; }
         public void Pause() { paused = true; }
         public void UnPause() { paused = false; }
     }
@@ -39,13 +37,9 @@ namespace UnityEngine
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 
         public void SetTrigger(string name) { parameters[name] = true; }
-        public void ResetTrigger(string name) { parameters[name] = false; }
         public void SetBool(string name, bool value) { parameters[name] = value; }
         public void SetInteger(string name, int value) { parameters[name] = value; }
         public void SetFloat(string name, float value) { parameters[name] = value; }
-        public bool GetBool(string name) { return parameters.TryGetValue(name, out var v) && v is bool b && b; }
-        public int GetInteger(string name) { return parameters.TryGetValue(name, out var v) && v is int i ? i : 0; }
-        public float GetFloat(string name) { return parameters.TryGetValue(name, out var v) && v is float f ? f : 0f; }
     }
 
     public class ParticleSystem : Component

@@ -113,7 +113,7 @@ namespace UnityEngine
                 foreach (var item in list) copy.Add(CopyValue(item, map));
                 return copy;
             }
-            if (value is Events.UnityEventBase e) return e.CopyPersistent(map);
+            if (value is Events.UnityEventBase e) return Activator.CreateInstance(e.GetType()); // listeners added at run time are not copied
             return value;
         }
 
@@ -274,6 +274,5 @@ namespace UnityEngine
     }
 
     [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
 }

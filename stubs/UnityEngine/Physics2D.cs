@@ -6,30 +6,23 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode2D { Force, Impulse }
-    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
 
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float mass = 1f;
-        public float gravityScale;
-        public RigidbodyType2D bodyType;
-
-        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
+        public void AddForce(Vector2 force)
         {
-            velocity += mode == ForceMode2D.Force ? force * Time.fixedDeltaTime / mass : force / mass;
+            velocity += force * Time.fixedDeltaTime; // mass 1
         }
     }
 
     public abstract class Collider2D : Behaviour
     {
         public bool isTrigger = true;
-        public Vector2 offset;
 
         public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
 
-        internal Vector2 Center { get { return (Vector2)transform.position + offset; } }
+        internal Vector2 Center { get { return (Vector2)transform.position; } }
         internal Vector2 Scale { get { var s = transform.lossyScale; return new Vector2(Mathf.Abs(s.x), Mathf.Abs(s.y)); } }
         internal abstract Vector2 HalfSize { get; }
         internal virtual float Radius { get { return -1f; } }

@@ -1,5 +1,6 @@
 // Stand-in for Unity's Transform and RectTransform: every object has one; UI space in pixels,
 // a child's position is its parent's position plus its local position (2D: rotation about z only).
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -96,7 +97,7 @@ namespace UnityEngine
             if (parentTransform == null) return;
             var list = parentTransform.children;
             list.Remove(this);
-            list.Insert(Mathf.Clamp(index, 0, list.Count), this);
+            list.Insert(Math.Clamp(index, 0, list.Count), this);
         }
         public void SetAsFirstSibling() { SetSiblingIndex(0); }
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }

@@ -12,13 +12,11 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1f;
     }
 
     public struct SpriteState
@@ -30,7 +28,6 @@ namespace UnityEngine.UI
     {
         public bool interactable = true;
         public SpriteState spriteState;
-        public Image image { get { return GetComponent<Image>(); } }
     }
 
     public class Button : Selectable
