@@ -16,15 +16,6 @@ public class GooglePlayTests
             (status, game) => client.CommitUpdate(game, new SavedGameMetadataUpdate.Builder().Build(), Encoding.ASCII.GetBytes(database), (s, g) => { }));
     }
 
-    static string Cloud()
-    {
-        string saved = null;
-        var client = PlayGamesPlatform.Instance.SavedGame;
-        client.OpenWithAutomaticConflictResolution("defaultSave", DataSource.ReadCacheOrNetwork, ConflictResolutionStrategy.UseLongestPlaytime,
-            (status, game) => client.ReadBinaryData(game, (s, bytes) => saved = Encoding.ASCII.GetString(bytes)));
-        return saved;
-    }
-
     [Fact]
     public void SignInShowsAchievementsAndLeaderboardThenSignOut()
     {
@@ -51,7 +42,7 @@ public class GooglePlayTests
 
         Play.Do("click SignIn", "wait 0.1");
 
-        Assert.Equal("0;41253;4;250;300;1;1,0,0,1,0,0", Cloud());
+        Assert.Equal("0;41253;4;250;300;1;1,0,0,1,0,0", Play.SavedGame());
         Assert.Equal(41253, PlayerPrefs.GetInt("premiumStatus"));
         Assert.Equal(300, CloudSave.Coins);
     }

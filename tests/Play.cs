@@ -52,6 +52,16 @@ static class Play
         return text.ToString();
     }
 
+    // what the Google Play stand-in keeps as the game's saved game
+    public static string SavedGame()
+    {
+        string saved = null;
+        var client = GooglePlayGames.PlayGamesPlatform.Instance.SavedGame;
+        client.OpenWithAutomaticConflictResolution("defaultSave", GooglePlayGames.BasicApi.DataSource.ReadCacheOrNetwork, GooglePlayGames.BasicApi.SavedGame.ConflictResolutionStrategy.UseLongestPlaytime,
+            (status, game) => client.ReadBinaryData(game, (s, bytes) => saved = System.Text.Encoding.ASCII.GetString(bytes)));
+        return saved;
+    }
+
     public static T Find<T>(string name) where T : Component
     {
         return GameObject.Find(name).GetComponent<T>();
