@@ -65,7 +65,7 @@ public class FightTests
     [Fact]
     public void APremiumShipSwitchesOnADoubleTapAndUsesItsSuperPowerWhenTheMeterIsFull()
     {
-        Play.Start("premiumStatus", "41253", "MaxLevel", "1");
+        Play.StartPremium("MaxLevel", "1");
         Play.Do("click Level1", "wait 0.1", "click Close");
 
         Play.Do("click Switch", "wait 0.6", "click Switch", "wait 0.6");
@@ -91,7 +91,7 @@ public class FightTests
     [Fact]
     public void AHealthPowerUpAtFullHealthGivesAShipThatRevivesTheNextCrash()
     {
-        Play.Start("premiumStatus", "41253", "MaxLevel", "2");
+        Play.StartPremium("MaxLevel", "2");
         Play.Do("click Level2", "wait 0.1", "click Close");
 
         Aid.Fight(20, () => Play.Find<Text>("ExtraShips").text == "x1"); // level 2 sends a health power-up

@@ -63,7 +63,7 @@ public class LevelTests
     [Fact]
     public void AChosenLevelRunsItsScriptAndOnlyPremiumKeepsTheShipSwitch()
     {
-        Play.Start("premiumStatus", "41253", "MaxLevel", "4");
+        Play.StartPremium("MaxLevel", "4");
         Play.Do("click Level4", "wait 0.1");
 
         Assert.Equal("1", SceneManager.GetActiveScene().name);
@@ -106,7 +106,7 @@ public class LevelTests
     [Fact]
     public void Level8EndsWhenTheBossEyeIsShotAndTheMegaBossTakesOver()
     {
-        Play.Start("premiumStatus", "41253", "MaxLevel", "8");
+        Play.StartPremium("MaxLevel", "8");
         Play.Do("click Level8", "wait 0.1", "click Close");
 
         Func<GameObject, bool> eye = e => e.name == "Eye"; // the help spares the eye: the player shoots it
@@ -130,7 +130,7 @@ public class LevelTests
     [Fact]
     public void TheMegaBossesTheFalseEndAndThePortalLeadToTheEndSceneScore()
     {
-        Play.Start("premiumStatus", "41253", "MaxLevel", "9");
+        Play.StartPremium("MaxLevel", "9");
         Play.Do("click Level9", "wait 0.1", "click Close");
 
         Aid.Fight(120, () => Aid.Level<mBossLevel3>().enabled);
@@ -160,7 +160,7 @@ public class LevelTests
     [Fact]
     public void EndlessModeKeepsSpawningAndTheScoreGrows()
     {
-        Play.Start("premiumStatus", "41253");
+        Play.StartPremium();
         Play.Do("click Level12", "wait 0.1", "click Close");
 
         int most = 0, before = 0; // the most enemies that came at once

@@ -61,15 +61,16 @@ public class MenuTests
     }
 
     [Theory]
-    [InlineData(0, 3, 2, "MainMenu")]     // continuing is a premium perk, even to an unlocked level
-    [InlineData(0, 0, 12, "MainMenu")]    // so is endless mode
-    [InlineData(41253, 3, 5, "MainMenu")] // a level above MaxLevel stays locked
-    [InlineData(0, 0, 1, "1")]
-    [InlineData(0, 0, 13, "1")]           // the demo
-    [InlineData(41253, 3, 3, "1")]
-    public void ChoosingALevelKeepsToPremiumAndMaxLevel(int premium, int maxLevel, int level, string scene)
+    [InlineData(false, 3, 2, "MainMenu")] // continuing is a premium perk, even to an unlocked level
+    [InlineData(false, 0, 12, "MainMenu")] // so is endless mode
+    [InlineData(true, 3, 5, "MainMenu")] // a level above MaxLevel stays locked
+    [InlineData(false, 0, 1, "1")]
+    [InlineData(false, 0, 13, "1")] // the demo
+    [InlineData(true, 3, 3, "1")]
+    public void ChoosingALevelKeepsToPremiumAndMaxLevel(bool premium, int maxLevel, int level, string scene)
     {
-        Play.Start("premiumStatus", premium.ToString(), "MaxLevel", maxLevel.ToString());
+        if (premium) Play.StartPremium("MaxLevel", maxLevel.ToString());
+        else Play.Start("MaxLevel", maxLevel.ToString());
 
         var log = Play.Do("click Level" + level, "wait 0.1");
 

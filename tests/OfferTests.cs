@@ -54,7 +54,7 @@ public class OfferTests
     [Fact]
     public void PremiumChoosesFreeAndCloseGoesOnWithout()
     {
-        Play.Start("premiumStatus", "41253", "MaxLevel", "1", "Coins", "300");
+        Play.StartPremium("MaxLevel", "1", "Coins", "300");
         Play.Do("click Level1", "wait 10");
         Assert.Equal("Choose a 3x PowerUp!", Play.Find<Text>("SubHead").text);
         Play.Do("click PowerUp2");

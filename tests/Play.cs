@@ -16,6 +16,14 @@ static class Play
         return Open(Path.Combine(Path.GetTempPath(), "cosmic-strike-" + Guid.NewGuid().ToString("N")), prefs);
     }
 
+    // a premium player: signed in, and the premium pack bought with a purchase the test approves
+    public static string StartPremium(params string[] prefs)
+    {
+        var log = Start(prefs) + Do("click SignIn", "wait 0.1");
+        UnityEngine.Purchasing.UnityPurchasing.ApproveNextPurchase();
+        return log + Do("click Pay0", "wait 0.1");
+    }
+
     // the app opened again on the same phone: what the last run saved (PlayerPrefs, saved games) is read back
     public static string Reopen()
     {
