@@ -38,12 +38,11 @@ public class GooglePlayTests
     [Fact]
     public void ANewSaveIsWrittenFromThePlayerPrefs()
     {
-        Play.Start("premiumStatus", "1", "MaxLevel", "4", "highScore", "250", "Coins", "300", "Ship3", "1");
+        Play.Start("MaxLevel", "4", "highScore", "250", "Coins", "300", "Ship3", "1");
 
         Play.Do("click SignIn", "wait 0.1");
 
-        Assert.Equal("0;41253;4;250;300;1;1,0,0,1,0,0", Play.SavedGame());
-        Assert.Equal(41253, PlayerPrefs.GetInt("premiumStatus"));
+        Assert.Equal("0;0;4;250;300;1;1,0,0,1,0,0", Play.SavedGame());
         Assert.Equal(300, CloudSave.Coins);
     }
 
