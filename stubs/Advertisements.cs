@@ -1,5 +1,6 @@
 // Stands in for Unity Ads (UnityEngine.Advertisements). Ads are ready once Initialize is called;
-// Show reports showResult (Finished unless a test sets Skipped or Failed) at once.
+// Show reports showResult (Finished unless a test sets Skipped or Failed) at once. A test may hold
+// the ads back as still loading.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -23,6 +24,9 @@ namespace UnityEngine.Advertisements
         // Test-only: what the viewer does with the next ads.
         public static ShowResult showResult = ShowResult.Finished;
 
+        // Test-only: while set, no ad is ready (still loading).
+        public static bool loading;
+
         public static void Initialize(string gameId)
         {
             initialized = true;
@@ -31,7 +35,7 @@ namespace UnityEngine.Advertisements
 
         public static bool IsReady()
         {
-            return initialized;
+            return initialized && !loading;
         }
 
         public static void Show(string placementId, ShowOptions showOptions)

@@ -1,6 +1,7 @@
 // Stands in for the Google Play Games plugin (sign-in, achievements, leaderboards, Saved Games).
 // A local player signs in; achievements and scores are kept here and logged; each saved game's
 // bytes are a file under Application.persistentDataPath/SavedGames. Callbacks answer at once.
+// A test may take the network away: saved games then fail to open.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,6 +25,9 @@ namespace GooglePlayGames
         public readonly Dictionary<string, double> achievements = new Dictionary<string, double>();
         public readonly Dictionary<string, int> achievementSteps = new Dictionary<string, int>();
         public readonly Dictionary<string, long> scores = new Dictionary<string, long>();
+
+        // Test-only: while set, saved games can't be reached (a network error).
+        public static bool offline;
 
         PlayGamesPlatform(PlayGamesClientConfiguration configuration)
         {
@@ -180,7 +184,8 @@ namespace GooglePlayGames.BasicApi.SavedGame
 
     public enum SavedGameRequestStatus
     {
-        Success
+        Success,
+        NetworkError
     }
 
     public interface ISavedGameMetadata
@@ -239,6 +244,11 @@ namespace GooglePlayGames.BasicApi.SavedGame
             ConflictResolutionStrategy resolutionStrategy,
             Action<SavedGameRequestStatus, ISavedGameMetadata> completedCallback)
         {
+            if (PlayGamesPlatform.offline)
+            {
+                completedCallback(SavedGameRequestStatus.NetworkError, null);
+                return;
+            }
             string path = PathOf(filename);
             if (!File.Exists(path))
             {

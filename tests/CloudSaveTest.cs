@@ -12,5 +12,11 @@ public class CloudSaveTest
         CloudSave.AddCoins(150);
 
         Assert.Equal("0;0;0;0;150;1;1,0,0,0,0,0", Play.SavedGame());
+
+        GooglePlayGames.PlayGamesPlatform.offline = true; // a save that fails doesn't hold back the next
+        CloudSave.AddCoins(20);
+        GooglePlayGames.PlayGamesPlatform.offline = false;
+        CloudSave.AddCoins(30);
+        Assert.Equal("0;0;0;0;200;1;1,0,0,0,0,0", Play.SavedGame());
     }
 }

@@ -133,19 +133,27 @@ public class LevelTests
         Play.StartPremium("MaxLevel", "9");
         Play.Do("click Level9", "wait 0.1", "click Close");
 
-        Aid.Fight(120, () => Aid.Level<mBossLevel3>().enabled);
+        var log = Aid.Fight(120, () => Aid.Level<mBossLevel3>().enabled);
         Assert.Equal(11, PlayerPrefs.GetInt("MaxLevel"));
         Assert.Contains("MegaBoss1(Clone)", Aid.Killed);
         Assert.Contains("MegaBoss2(Clone)", Aid.Killed);
 
-        Play.Do("wait 0.1");
+        log += Play.Do("wait 0.1");
         Assert.Equal("You Won!", Play.Find<Text>("BoxHeader").text);
         Play.Do("click BoxClose");
         Assert.Equal("Noob!", Play.Find<Text>("BoxSubHeader").text);
         Play.Do("wait 4.1", "click BoxContinue", "click BoxContinue", "click BoxContinue", "click BoxContinue");
         Assert.Equal("<color=#9d0000>Death!</color>", Play.Find<Text>("BoxContinueText").text);
-        Play.Do("click BoxContinue");
+        log += Play.Do("click BoxContinue");
         Assert.Null(GameObject.Find("FalseEndBox(Clone)"));
+        Assert.Single(log.Split('\n'), l => l.Contains("YOUR_FINAL_BOSS_ACHIEVEMENT_ID")); // the second mega boss dies once
+
+        var spawner = Aid.Level<Spawner>(); // six extra ships, and the death comes back after each of six crashes
+        for (int i = 0; i < 6; i++) spawner.powerUp(spawner.powerUpObj, 0.3f + i * 0.05f, 1.65f, 3, 4);
+        Play.Do("wait 2.5");
+        for (int i = 0; i < 6; i++) { Aid.Crash(); Play.Do("wait 2.1"); }
+        Assert.Equal("x0", Play.Find<Text>("ExtraShips").text);
+        Assert.NotNull(GameObject.Find("MegaBoss3(Clone)"));
 
         Aid.Fight(10, () => GameObject.Find("EndPortal(Clone)"));
         Assert.Contains("MegaBoss3(Clone)", Aid.Killed);

@@ -43,6 +43,17 @@ public class OfferTests
         Assert.False(Open());
 
         Play.Start("MaxLevel", "1");
+        Play.Do("click Level1", "wait 0.1");
+        Advertisement.loading = true;
+        Play.Do("click PowerUp0", "click WatchAD", "wait 31"); // the ad doesn't load in time
+        Assert.Equal("<color=red>Request timed out</color>", Play.Find<Text>("Status").text);
+        Assert.True(Play.Find<Button>("WatchAD").interactable);
+        Play.Do("click WatchAD", "wait 1");
+        Advertisement.loading = false; // the ad loads while the game stands still
+        Play.Do("wait 1");
+        Assert.Equal("3", Ammo(0));
+
+        Play.Start("MaxLevel", "1");
         Play.Do("click Level1", "wait 5");
         Assert.True(Open());
         Play.Do("wait 1");

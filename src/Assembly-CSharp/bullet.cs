@@ -52,7 +52,7 @@ public class Bullet : MonoBehaviour
         direction *= -2;
         rb.velocity = new Vector2(direction, 0f) * speed;
         ignoreBullets = true;
-        transform.rotation = new Quaternion(0, 0, transform.eulerAngles.z*-1, 0);
+        transform.rotation = Quaternion.Euler(0, 0, transform.eulerAngles.z*-1);
     }
 
     public void DestroyBullet()

@@ -51,6 +51,8 @@ public class PowerUpAD : MonoBehaviour {
 
 	void Update () {
 		pauseButton.interactable = false;
+		if (loadingAd)
+			ShowAD ();
 		if (notWatchingAD) {
 			timer += timerSpeed / 50f;
 			bar.GetComponent<RectTransform> ().sizeDelta = new Vector2 (timer, 30);
@@ -96,22 +98,23 @@ public class PowerUpAD : MonoBehaviour {
 		if (Advertisement.IsReady()) {
 			ShowOptions options = new ShowOptions { resultCallback = HandleShowResult };
 			Advertisement.Show ("rewarded_weapons", options);
-			CancelInvoke ("ShowAD");
+			loadingAd = false;
 			StopCoroutine ("LoadAD");
 		}
 	}
 
 	IEnumerator LoadAD(){
 		status.text = "loading ad...";
-		InvokeRepeating ("ShowAD", 0, 0.5f);
+		loadingAd = true;
 		yield return new WaitForSecondsRealtime (10);
 		status.text = "<color=yellow>loading ad...</color>";
 		yield return new WaitForSecondsRealtime (10);
 		status.text = "<color=orange>loading ad...</color>";
 		yield return new WaitForSecondsRealtime (10);
-		CancelInvoke ("ShowAD");
+		loadingAd = false;
 		Debug.Log ("Request timed out");
 		status.text = "<color=red>Request timed out</color>";
+		watchAD.interactable = true;
 	}
 
 	void HandleShowResult(ShowResult result) {

@@ -168,6 +168,7 @@ public static class CloudSave
                 ((PlayGamesPlatform)Social.Active).SavedGame.ReadBinaryData(metadata, ReadFile);
             }
         }
+        else Working = false;
     }
 
     static void SaveCallback(SavedGameRequestStatus reqStatus, ISavedGameMetadata metadata)
@@ -184,6 +185,7 @@ public static class CloudSave
             time = 0;
             CloudDebugger.UpdateAction("Ready");
         }
+        else Working = false;
     }
     static bool unsavedData = false;
 

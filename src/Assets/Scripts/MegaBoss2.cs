@@ -109,6 +109,7 @@ public class MegaBoss2 : MonoBehaviour
         {
             animator.SetInteger("Health", 0);
             Destroy(gameObject, 1.2f);
+            enabled = false;
             GameObject LaserTrap = GameObject.FindGameObjectWithTag("laserGen");
             if (LaserTrap != null)
             {

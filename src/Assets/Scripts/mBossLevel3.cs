@@ -105,7 +105,7 @@ public class mBossLevel3 : MonoBehaviour
 
     public IEnumerator RestartLevel()
     {
-        dialogueCount++;
+        dialogueCount = (dialogueCount + 1) % randomNumbers.Length;
         DeleteBoss();
         LBanim.SetTrigger("EndFlash");
         levelBanner.text = lineA[randomNumbers[dialogueCount]];
