@@ -38,20 +38,20 @@ public class Health : MonoBehaviour
 
     private void SetScore()
     {
-        float identifier = health / 2;
-        if (identifier < 5)
+        float halfHealth = health / 2;
+        if (halfHealth < 5)
             score = 1;
-        else if (identifier < 10)
+        else if (halfHealth < 10)
             score = 5;
-        else if (identifier < 15)
+        else if (halfHealth < 15)
             score = 10;
-        else if (identifier < 20)
+        else if (halfHealth < 20)
             score = 15;
-        else if (identifier < 25)
+        else if (halfHealth < 25)
             score = 20;
-        else if (identifier < 30)
+        else if (halfHealth < 30)
             score = 25;
-        else if (identifier < 35)
+        else if (halfHealth < 35)
             score = 30;
         else
             score = 35;

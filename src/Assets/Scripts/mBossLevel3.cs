@@ -50,8 +50,8 @@ public class mBossLevel3 : MonoBehaviour
 
         if (PlayerPrefs.GetInt("falseEndBox") == 0)
         {
-            GameObject emo = Instantiate(falseEndBox, GameObject.FindGameObjectWithTag("GameController").GetComponent<Transform>());
-            emo.GetComponent<FalseEndBox>().level = this;
+            GameObject box = Instantiate(falseEndBox, GameObject.FindGameObjectWithTag("GameController").GetComponent<Transform>());
+            box.GetComponent<FalseEndBox>().level = this;
             transform.SetAsLastSibling();
             PlayerPrefs.SetInt("falseEndBox", 1);
         }

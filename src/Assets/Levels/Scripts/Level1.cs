@@ -100,9 +100,9 @@ public class Level1 : MonoBehaviour {
 		}
         else if (n == 7)
         {
-            int levelScore = CloudSave.IsCloudActive ? CloudSave.MaxLevel : PlayerPrefs.GetInt("MaxLevel");
+            int maxLevelUnlocked = CloudSave.IsCloudActive ? CloudSave.MaxLevel : PlayerPrefs.GetInt("MaxLevel");
 
-            if (2 > levelScore)
+            if (2 > maxLevelUnlocked)
             {
                 PlayerPrefs.SetInt("MaxLevel", 2);
                 CloudSave.SetMaxLevel(2);

@@ -119,9 +119,9 @@ public class Level2 : MonoBehaviour {
 			Invoke("Boss",2);
 		}
 		else if (n == 8) {
-            int levelScore = CloudSave.IsCloudActive ? CloudSave.MaxLevel : PlayerPrefs.GetInt("MaxLevel");
+            int maxLevelUnlocked = CloudSave.IsCloudActive ? CloudSave.MaxLevel : PlayerPrefs.GetInt("MaxLevel");
 
-            if(3 > levelScore)
+            if(3 > maxLevelUnlocked)
             {
                 PlayerPrefs.SetInt("MaxLevel", 3);
                 CloudSave.SetMaxLevel(3);

@@ -125,10 +125,10 @@ public class Level3 : MonoBehaviour {
 			Invoke("Boss",2);
 		}
 		else if (n == 9) {
-            int levelScore = CloudSave.IsCloudActive ? CloudSave.MaxLevel : PlayerPrefs.GetInt("MaxLevel");
+            int maxLevelUnlocked = CloudSave.IsCloudActive ? CloudSave.MaxLevel : PlayerPrefs.GetInt("MaxLevel");
 
 
-            if (4 > levelScore)
+            if (4 > maxLevelUnlocked)
             {
                 PlayerPrefs.SetInt("MaxLevel", 4);
                 CloudSave.SetMaxLevel(4);

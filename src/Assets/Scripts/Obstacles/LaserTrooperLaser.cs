@@ -8,8 +8,8 @@ public class LaserTrooperLaser : MonoBehaviour
     {
         if (other.CompareTag("Player"))
         {
-            Health invincible = other.GetComponent<Health>();
-            if (!invincible.invincible)
+            Health health = other.GetComponent<Health>();
+            if (!health.invincible)
             {
                 other.GetComponent<Health>().health = 0;
             }
