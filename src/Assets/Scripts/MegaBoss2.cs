@@ -209,7 +209,7 @@ public class MegaBoss2 : MonoBehaviour
 
     void laserTrapLaunch()
     {
-        GameObject launcher = (GameObject)Instantiate(laserTrap, transform.parent);
+        Instantiate(laserTrap, transform.parent);
     }
 
     void laserTrapEvent(bool enable)

@@ -36,10 +36,8 @@ public class MegaBoss3 : MonoBehaviour
             switcher.GetComponent<EventTrigger>().enabled = false;
         }
         turret = GetComponentInChildren<Turret>();
-        Button playerFireBtn = playerFire.GetComponent<Button>();
-        Button playerMissileBtn = playerMissile.GetComponent<Button>();
-        playerFireBtn.onClick.AddListener(Shoot);
-        playerMissileBtn.onClick.AddListener(mShoot);
+        playerFire.onClick.AddListener(Shoot);
+        playerMissile.onClick.AddListener(mShoot);
         animator = GetComponent<Animator>();
     }
     void Update()
