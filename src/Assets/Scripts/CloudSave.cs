@@ -1,5 +1,6 @@
 using System.Text;
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using GooglePlayGames;
@@ -179,11 +180,11 @@ public static class CloudSave
             if(action == -1) CloudDebugger.UpdateStatus("SAVED(" + Math.Round(Time.time - time, 2) + "s)");
             else CloudDebugger.UpdateStatus("EDITED(" + Math.Round(Time.time - time, 2) + "s)");
 
-            if (unsavedData) OpenSave(0);
-
             Working = false;
             time = 0;
             CloudDebugger.UpdateAction("Ready");
+
+            if (unsavedData) OpenSave(0);
         }
         else Working = false;
     }
@@ -194,6 +195,7 @@ public static class CloudSave
         if (reqStatus == SavedGameRequestStatus.Success)
         {
             CloudDebugger.UpdateStatus("READ11");
+            Working = false;
             if (data != null)
             {
                 CloudDataBase = System.Text.Encoding.ASCII.GetString(data);   
@@ -206,7 +208,7 @@ public static class CloudSave
                     CloudDebugger.UpdateStatus("READ1");
                     if(PlayerPrefs.GetInt("premiumStatus") == 1) PlayerPrefs.SetInt("premiumStatus", 41253);
                     CloudDebugger.UpdateStatus("READ2");
-                    CloudDataBase =  PlayerPrefs.GetInt("DevStatus", 0) + ";" + PlayerPrefs.GetInt("premiumStatus", 0) + ";" + PlayerPrefs.GetInt("MaxLevel", 0) + ";" + PlayerPrefs.GetInt("highScore", 0) + ";" + PlayerPrefs.GetInt("Coins", 0) + ";" + PlayerPrefs.GetFloat("CoinMultiplier", 1) + ";1," + PlayerPrefs.GetInt("Ship1", 0) + "," + PlayerPrefs.GetInt("Ship2", 0) + "," + PlayerPrefs.GetInt("Ship3", 0) + "," + PlayerPrefs.GetInt("Ship4", 0) + "," + PlayerPrefs.GetInt("Ship5", 0);
+                    CloudDataBase =  PlayerPrefs.GetInt("DevStatus", 0) + ";" + PlayerPrefs.GetInt("premiumStatus", 0) + ";" + PlayerPrefs.GetInt("MaxLevel", 0) + ";" + PlayerPrefs.GetInt("highScore", 0) + ";" + PlayerPrefs.GetInt("Coins", 0) + ";" + PlayerPrefs.GetFloat("CoinMultiplier", 1).ToString(CultureInfo.InvariantCulture) + ";1," + PlayerPrefs.GetInt("Ship1", 0) + "," + PlayerPrefs.GetInt("Ship2", 0) + "," + PlayerPrefs.GetInt("Ship3", 0) + "," + PlayerPrefs.GetInt("Ship4", 0) + "," + PlayerPrefs.GetInt("Ship5", 0);
                     
                     CloudDebugger.UpdateStatus("READ3");
                     OpenSave(-1);
@@ -226,8 +228,6 @@ public static class CloudSave
                 SceneManager.LoadScene(SceneManager.GetActiveScene().name);
                 CloudDebugger.UpdateStatus("READ55");
             }
-
-            Working = false;
 
             CloudDebugger.UpdateStatus("READ(" + Math.Round(Time.time - time, 2) + "s)");
 
@@ -257,7 +257,7 @@ public static class CloudSave
         MaxLevel = int.Parse(data[2]);
         Highscore = int.Parse(data[3]);
         Coins = int.Parse(data[4]);
-        CoinMultiplier = float.Parse(data[5]);
+        CoinMultiplier = float.Parse(data[5].Replace(',', '.'), CultureInfo.InvariantCulture);
 
         string[] ships = data[6].Split(',');
         for (int i = 0; i < 6; i++)
@@ -268,7 +268,7 @@ public static class CloudSave
 
     static void GetRawDataBase()
     {
-        CloudDataBase = DevStatus.ToString() + ";" + Premium.ToString() + ";" + MaxLevel.ToString() + ";" + Highscore.ToString() + ";" + Coins.ToString()  + ";" + CoinMultiplier.ToString() + ";";
+        CloudDataBase = DevStatus.ToString() + ";" + Premium.ToString() + ";" + MaxLevel.ToString() + ";" + Highscore.ToString() + ";" + Coins.ToString()  + ";" + CoinMultiplier.ToString(CultureInfo.InvariantCulture) + ";";
 
         for (int i = 0; i < Ships.Length; i++)
         {
