@@ -183,6 +183,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
         bool validPurchase = true;
 
         ConfirmPendingPurchase(args.purchasedProduct);
+        status.text = "Good Luck Have Fun!";
 
         //All product available to purchase
         if (String.Equals(args.purchasedProduct.definition.id, product_Premium, StringComparison.Ordinal))
@@ -481,7 +482,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
             status.text = "<color=red>Invalid Purchase!</color>";
         }
 
-        status.text = "Good Luck Have Fun!";
+        if (!validPurchase) status.text = "<color=red>Invalid Purchase!</color>";
         coinDisplay.UpdateDisplay(PlayerPrefs.GetInt("Coins").ToString());
         coinMultiplier.SetPrice();
         if (premiumCard != null)
