@@ -33,7 +33,7 @@ namespace UnityEngine.Advertisements
             Debug.Log("Unity Ads: initialized " + gameId);
         }
 
-        public static bool IsReady()
+        public static bool IsReady(string placementId)
         {
             return initialized && !loading;
         }

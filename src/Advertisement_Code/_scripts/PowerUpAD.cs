@@ -43,6 +43,7 @@ public class PowerUpAD : MonoBehaviour {
 
 	void OnEnable(){
 		timer = 0;
+		notWatchingAD = true;
 		bar.GetComponent<RectTransform> ().sizeDelta = new Vector2(0,30);
 		wallet = CloudSave.IsCloudActive ? CloudSave.Coins : PlayerPrefs.GetInt ("Coins", 0);
 		if (!premium)
@@ -95,7 +96,7 @@ public class PowerUpAD : MonoBehaviour {
 	}
 
 	void ShowAD(){
-		if (Advertisement.IsReady()) {
+		if (Advertisement.IsReady("rewarded_weapons")) {
 			ShowOptions options = new ShowOptions { resultCallback = HandleShowResult };
 			Advertisement.Show ("rewarded_weapons", options);
 			loadingAd = false;

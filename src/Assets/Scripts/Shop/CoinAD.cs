@@ -25,7 +25,7 @@ public class CoinAD : MonoBehaviour
 
     private void ShowAD()
     {
-        if (Advertisement.IsReady())
+        if (Advertisement.IsReady("rewarded_coins"))
         {
             ShowOptions options = new ShowOptions { resultCallback = HandleShowResult };
             Advertisement.Show("rewarded_coins", options);
