@@ -181,6 +181,10 @@ public class LevelTests
         Assert.True(Play.Find<ScoreHolder>("Score").score > score);
         Assert.True(most >= 5); // a formation
         Assert.Contains(Aid.Killed, n => n.StartsWith("Boss")); // a boss wave after the first ten spawns
+
+        Func<int> bosses = () => Aid.Killed.Where(n => n.StartsWith("Boss") || n == "Bob(Clone)").Distinct().Count();
+        Aid.Fight(300, () => bosses() == 8);
+        Assert.Equal(8, bosses()); // every boss of the shuffled list comes, the last one too
     }
 
     [Fact]

@@ -82,8 +82,7 @@ public class EndlessMode2 : MonoBehaviour {
 
 
 	void CallSpawn(){
-		nxtSpawnTime = nxtSpawnTime / spawnRate;
-		Invoke ("Spawn", nxtSpawnTime);
+		Invoke ("Spawn", nxtSpawnTime / spawnRate);
 
 	}
 
@@ -137,7 +136,7 @@ public class EndlessMode2 : MonoBehaviour {
 		Invoke ("SpawnBoss"+bossList[bossStage], 2);
 		InvokeRepeating ("CheckBossStatus", 4, 1);
 		bossStage++;
-		if (bossStage>6) {
+		if (bossStage>7) {
 			bossStage = 0;
 		}
 		SetAmbient (bossList [bossStage]);
@@ -268,7 +267,7 @@ public class EndlessMode2 : MonoBehaviour {
 	void SpawnSmallFormation(){
 		Invoke ("SpawnSmallFormation" + sFormationList[sFormationStage], 0);
 		sFormationStage++;
-		if (sFormationStage > 16) {
+		if (sFormationStage > 18) {
 			sFormationStage = 0;
 
 		}
