@@ -66,6 +66,7 @@ public class FightTests
     public void APremiumShipSwitchesOnADoubleTapAndUsesItsSuperPowerWhenTheMeterIsFull()
     {
         Play.StartPremium("MaxLevel", "1");
+        PlayerPrefs.SetInt("ThirdShip", 5);
         Play.Do("click Level1", "wait 0.1", "click Close");
 
         Play.Do("click Switch", "wait 0.6", "click Switch", "wait 0.6");
@@ -82,6 +83,10 @@ public class FightTests
         Aid.Fight(40, () => Play.Find<Image>("SuperMeter").sprite.name == "meter30");
         Play.Do("down Shoot", "wait 0.5", "up Shoot", "wait 0.5"); // let go too soon
         Assert.False(Player.shield.activeSelf);
+        Play.Do("click Switch", "click Switch", "click Switch", "click Switch");
+        Assert.True(Player.reflectors.activeSelf);
+        Player.ForceModeChange(); // as the last boss does: back to the first ship, its meter still full
+        Assert.False(Player.reflectors.activeSelf);
         Play.Do("down Shoot", "wait 0.8", "up Shoot");
         Assert.True(Player.shield.activeSelf);
         Play.Do("wait 1");

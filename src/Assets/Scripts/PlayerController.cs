@@ -391,8 +391,11 @@ public class PlayerController : MonoBehaviour {
     public void ForceModeChange()
     {
         switchHider.SetTrigger("Switch");
+        if(mode == (int)Mode.mega)
+            reflectors.SetActive(false);
         colliders[mode].enabled = false;
         mode = (int)Mode.base_mode;
+        switchMode = 0;
 
         CancelInvoke("IncremeantSuperTimer");
         if (superTimer[0] < 30)//Primary
