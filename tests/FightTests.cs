@@ -127,6 +127,12 @@ public class FightTests
 
         Play.Do("wait 2", "click Shoot", "wait 2");
         Assert.Equal(0, enemy.health);
+
+        var hit = Target(1); // a hit that leaves more than 80 % health still flashes
+        Play.Do("wait 0.1");
+        hit.health--;
+        Play.Do("wait 0.02");
+        Assert.InRange(hit.GetComponent<Image>().color.a, 0.8f, 0.9f); // and fades back
     }
 
     [Fact]

@@ -195,11 +195,8 @@ public class Health : MonoBehaviour
             float sum = current / max;
             if (sum > 0.8)
                 sum = 0.8f;
-            else
-            {
-                color.a = sum;
-                sprite.color = color;
-            }
+            color.a = sum;
+            sprite.color = color;
         }
 
         else if (color.a < 1)
