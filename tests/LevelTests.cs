@@ -84,7 +84,7 @@ public class LevelTests
     public void TheCampaignGoesWaveByWaveBossByBossFromLevel1ToLevel8()
     {
         Play.Start();
-        Play.Do("click Level1", "wait 0.1", "click Close");
+        Play.Do("click SignIn", "wait 0.1", "click Level1", "wait 0.1", "click Close");
 
         var maxLevels = new List<int>();
         var log = Aid.Fight(400, () =>
@@ -97,6 +97,7 @@ public class LevelTests
         Assert.Contains("wave1\n", log);
         Assert.Contains("wave5\nBoss Wave\n", log);
         Assert.Equal(new[] { 2, 3, 4, 5, 6, 7, 8 }, maxLevels);
+        Assert.Contains("achievement CgkI6KeZsMYIEAIQBw at 87.5%", log); // the campaign's progress, a level at a time
         var bosses = Aid.Killed.Where(n => n.StartsWith("Boss")).Distinct();
         Assert.Equal(new[] { "Boss1(Clone)", "Boss2(Clone)", "Boss3(Clone)", "Boss4(Clone)", "Boss5(Clone)", "Boss6(Clone)", "Boss7(Clone)" }, bosses);
         Assert.False(Aid.Level<Level7>().enabled);

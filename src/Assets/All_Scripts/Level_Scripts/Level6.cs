@@ -213,7 +213,7 @@ public class Level6 : MonoBehaviour{
 			CloudSave.SetMaxLevel(7);
 			PlayerPrefs.SetInt ("MaxLevel", 7);
 			if (Social.localUser.authenticated) {
-				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID", 75f, delegate(bool success) {
+				Social.ReportProgress ("CgkI6KeZsMYIEAIQBw", 75f, delegate(bool success) {
 					
 
 				});

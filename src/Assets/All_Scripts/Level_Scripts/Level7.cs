@@ -161,7 +161,7 @@ public class Level7 : MonoBehaviour{
 			CloudSave.SetMaxLevel(8);
 			PlayerPrefs.SetInt ("MaxLevel", 8);
 			if (Social.localUser.authenticated) {
-				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID", 87.5f, delegate(bool success) {
+				Social.ReportProgress ("CgkI6KeZsMYIEAIQBw", 87.5f, delegate(bool success) {
 					
 				});
 			  }

@@ -71,7 +71,7 @@ public class Level8 : MonoBehaviour{
 			CloudSave.SetMaxLevel(9);
 			PlayerPrefs.SetInt ("MaxLevel", 9);
 			if (Social.localUser.authenticated) {
-				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID", 100f, delegate(bool success) {
+				Social.ReportProgress ("CgkI6KeZsMYIEAIQBw", 100f, delegate(bool success) {
 					
 				});
 			  }

@@ -206,7 +206,7 @@ public class Level4 : MonoBehaviour
 
                 if (Social.localUser.authenticated)
                 {
-                    Social.ReportProgress("YOUR_ACHIEVEMENT_ID", 50f, (bool success) =>
+                    Social.ReportProgress("CgkI6KeZsMYIEAIQBw", 50f, (bool success) =>
                     {
                     });
 

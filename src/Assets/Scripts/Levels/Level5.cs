@@ -220,7 +220,7 @@ public class Level5 : MonoBehaviour
 
                 if (Social.localUser.authenticated)
                 {
-                    Social.ReportProgress("YOUR_ACHIEVEMENT_ID", 62.5f, (bool success) =>
+                    Social.ReportProgress("CgkI6KeZsMYIEAIQBw", 62.5f, (bool success) =>
                     {
                     });
 
