@@ -59,7 +59,7 @@ public class Shop : MonoBehaviour {
 		story [4] = "Taste her frags!";
 		special [4] = "Has a chance to launch proximity frags.";
 		super [4] = "Launches a bunch of proximity frags.";
-		price [3] = 4500;
+		price [4] = 4500;
 		priceStr [4] = CloudSave.IsCloudActive ?
 			(CloudSave.Ships[4] ? "Ready" : "4500C") :
 			(PlayerPrefs.GetInt ("Ship4") == 1 ? "Ready" : "4500C");
@@ -68,7 +68,7 @@ public class Shop : MonoBehaviour {
 		story [5] = "Have a taste of your own medicine!";
 		special [5] = "Reflects anything that touches her reflector.";
 		super [5] = "Activates a mega 360 reflector. Lasts 8<size=15>s</size>.";
-		price [3] = 6000;
+		price [5] = 6000;
 		priceStr [5] = CloudSave.IsCloudActive ?
 			(CloudSave.Ships[5] ? "Ready" : "6000C") :
 			(PlayerPrefs.GetInt ("Ship5") == 1 ? "Ready" : "6000C");
